@@ -205,6 +205,7 @@ public class UI_bag : MonoBehaviour
 				GameManager._gameManager.GetComponent<GameManager>()._useItemsShowObject.SetActive(true);
 				GameManager._gameManager.GetComponent<GameManager>()._chooseTips.SetActive(false);
 				GameManager._UI_sound.transform.Find("success").GetComponent<AudioSource>().Play();
+				GameManager._gameManager.GetComponent<GameManager>()._save_items[_itemChoose] = 2;
 			}
 			else
 			{

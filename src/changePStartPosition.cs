@@ -18,6 +18,8 @@ public class changePStartPosition : MonoBehaviour {
 			GameManager._playerAnimator.SetInteger ("int", 0);
 			GameManager._player.transform.localScale = new Vector3 (_playerScale, _playerScale, _playerScale);
 			GameManager._gameManager.GetComponent<GameManager> ()._bigPicOpen = false;
+			// Slot 0, the continue data, follows each room entry.
+			GameManager._gameManager.GetComponent<GameManager> ()._void_save ("0");
 		}
 
 		// Runs even without a player, so scene-change state is cleared one second after load.

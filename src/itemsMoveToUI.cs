@@ -11,6 +11,8 @@ public class itemsMoveToUI : MonoBehaviour
 
     public GameObject _whenOverShowObject;
 
+    public int _itemsNum;
+
     private void OnEnable()
     {
         // Moving the sprites to the UI sorting layer keeps the item drawn above the scene on its
@@ -88,6 +90,8 @@ public class itemsMoveToUI : MonoBehaviour
         {
             _whenOverShowObject.SetActive(true);
         }
+
+        GameManager._gameManager.GetComponent<GameManager>()._save_items[_itemsNum] = 1;
 
         gameObject.SetActive(false);
     }

@@ -1,0 +1,61 @@
+// The start: boots scene "0" and plays a short game as a player would, printing what each step leaves.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+	static GameManager gm { get { return GameManager._gameManager.GetComponent<GameManager>(); } }
+
+	static void Say(string step)
+	{
+		Console.WriteLine(step + ": scene " + SceneManager.GetActiveScene().name + ", door " + gm._doorNum + ", player at " + GameManager._player.transform.position
+			+ (SceneManager.GetActiveScene().name == "start" ? ", continue " + (GameObject.Find("continue") != null ? "shows" : "hidden") : ""));
+	}
+
+	static void Click(string path)
+	{
+		Scenes.Click(GameManager._gameManager.transform.Find(path)?.gameObject ?? GameObject.Find(path));
+		Engine.Run(0.3f);
+	}
+
+	public static void Main()
+	{
+		Scenes.Install();
+		SceneManager.LoadScene("0");
+		Engine.Run(0.5f);
+		Say("boot");
+
+		Click("newGame");
+		Engine.Run(1.2f);
+		Say("new game");
+		Console.WriteLine("slot 0 holds scene " + PlayerPrefs.GetString("0sceneName") + ", door " + PlayerPrefs.GetInt("0doorNum"));
+
+		Click("tipsKey");
+		Console.WriteLine("key picked up: item 3 is " + gm._save_items[3] + ", door hint shows: " + (GameObject.Find("tipsDoor") != null));
+
+		Click("tipsDoor");
+		Console.WriteLine("door hint clicked: bag open " + gm._bagOpen + ", confirm shows: " + (GameObject.Find("confirm") != null));
+		Click("UI_bag/icon/0");
+		Console.WriteLine("item chosen: " + GameManager._UI_bag.transform.Find("itemsDetail/bg/Text").GetComponent<Text>().text);
+		Click("UI_bag/confirm");
+		Console.WriteLine("key used: door open " + (GameObject.Find("doorOpen") != null) + ", item 3 is " + gm._save_items[3] + ", bag open " + gm._bagOpen);
+
+		Click("icon_menu");
+		Click("UI_menu/button/save");
+		Click("UI_save/icon/1");
+		Click("UI_save/confirm");
+		Console.WriteLine("saved to slot 1: " + GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text + ", slot 1 holds scene " + PlayerPrefs.GetString("1sceneName"));
+		Engine.Run(1f);
+
+		Click("icon_menu");
+		Click("UI_menu/button/exit");
+		Engine.Run(0.2f);
+		Say("exit");
+
+		Click("continue");
+		Engine.Run(1.2f);
+		Say("continue");
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Each test starts from an empty world and no saves, with the example's scenes installed.
+/// </summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		Scenes.Install();
+	}
+
+	protected static GameManager gm { get { return GameManager._gameManager.GetComponent<GameManager>(); } }
+
+	protected static GameObject UI(string path) { return GameManager._gameManager.transform.Find(path).gameObject; }
+
+	protected static void Boot()
+	{
+		SceneManager.LoadScene("0");
+		Engine.Run(0.1f);
+	}
+
+	// Through "load" to a room's door, the scene change over.
+	protected static void Enter(string scene, int door)
+	{
+		gm._nextScene = scene;
+		gm._doorNum = door;
+		SceneManager.LoadScene("load");
+		Engine.Run(1.2f);
+	}
+}
