@@ -23,6 +23,27 @@ public abstract class GameTest
 		Engine.Run(0.1f);
 	}
 
+	protected static void Click(string path)
+	{
+		Scenes.Click(UI(path));
+		Engine.Run(0.25f);
+	}
+
+	protected static void Press(KeyCode key)
+	{
+		Input.PressKey(key);
+		Engine.Frame(1 / 60f);
+	}
+
+	// One push of the stick, then its lock runs out.
+	protected static void Move(string axis, float value)
+	{
+		Input.SetAxis(axis, value);
+		Engine.Frame(1 / 60f);
+		Input.SetAxis(axis, 0);
+		Engine.Run(0.25f);
+	}
+
 	// Through "load" to a room's door, the scene change over.
 	protected static void Enter(string scene, int door)
 	{
