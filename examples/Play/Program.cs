@@ -14,12 +14,6 @@ public static class Program
 			+ (SceneManager.GetActiveScene().name == "start" ? ", continue " + (GameObject.Find("continue") != null ? "shows" : "hidden") : ""));
 	}
 
-	static void Click(string path)
-	{
-		Scenes.Click(GameManager._gameManager.transform.Find(path)?.gameObject ?? GameObject.Find(path));
-		Engine.Run(0.3f);
-	}
-
 	public static void Main()
 	{
 		Scenes.Install();
@@ -27,34 +21,34 @@ public static class Program
 		Engine.Run(0.5f);
 		Say("boot");
 
-		Click("newGame");
+		Scenes.Click("newGame");
 		Engine.Run(1.2f);
 		Say("new game");
 		Console.WriteLine("slot 0 holds scene " + PlayerPrefs.GetString("0sceneName") + ", door " + PlayerPrefs.GetInt("0doorNum"));
 
-		Click("tipsKey");
+		Scenes.Click("tipsKey");
 		Console.WriteLine("key picked up: item 3 is " + gm._save_items[3] + ", door hint shows: " + (GameObject.Find("tipsDoor") != null));
 
-		Click("tipsDoor");
+		Scenes.Click("tipsDoor");
 		Console.WriteLine("door hint clicked: bag open " + gm._bagOpen + ", confirm shows: " + (GameObject.Find("confirm") != null));
-		Click("UI_bag/icon/0");
+		Scenes.Click("UI_bag/icon/0");
 		Console.WriteLine("item chosen: " + GameManager._UI_bag.transform.Find("itemsDetail/bg/Text").GetComponent<Text>().text);
-		Click("UI_bag/confirm");
+		Scenes.Click("UI_bag/confirm");
 		Console.WriteLine("key used: door open " + (GameObject.Find("doorOpen") != null) + ", item 3 is " + gm._save_items[3] + ", bag open " + gm._bagOpen);
 
-		Click("icon_menu");
-		Click("UI_menu/button/save");
-		Click("UI_save/icon/1");
-		Click("UI_save/confirm");
+		Scenes.Click("icon_menu");
+		Scenes.Click("UI_menu/button/save");
+		Scenes.Click("UI_save/icon/1");
+		Scenes.Click("UI_save/confirm");
 		Console.WriteLine("saved to slot 1: " + GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text + ", slot 1 holds scene " + PlayerPrefs.GetString("1sceneName"));
 		Engine.Run(1f);
 
-		Click("icon_menu");
-		Click("UI_menu/button/exit");
+		Scenes.Click("icon_menu");
+		Scenes.Click("UI_menu/button/exit");
 		Engine.Run(0.2f);
 		Say("exit");
 
-		Click("continue");
+		Scenes.Click("continue");
 		Engine.Run(1.2f);
 		Say("continue");
 	}

@@ -40,6 +40,16 @@ public static class Scenes
 		target.SendMessage("OnMouseDown");
 	}
 
+	/// <summary>
+	/// A click on the GameManager's child at path, or else on the active object of that name; then
+	/// 0.3 s of frames.
+	/// </summary>
+	public static void Click(string path)
+	{
+		Click(GameManager._gameManager.transform.Find(path)?.gameObject ?? GameObject.Find(path));
+		Engine.Run(0.3f);
+	}
+
 	// A child of parent (a root when null) with the given components, placed at x, y.
 	public static GameObject Add(string name, GameObject parent, float x, float y, params Type[] components)
 	{
@@ -151,6 +161,8 @@ public static class Scenes
 		Add("0", doors, -5, -1).SetActive(false);
 		Add("1", doors, 5, -1).SetActive(false);
 
+		// itemsMoveToUI ends its flight only when a 0.1 s step of 150 units a second lands within
+		// 0.5 of the bag icon: from 16.5 left of it on its row, the first step does.
 		GameObject key = Add("key", room, -8.5f, -4, typeof(SpriteRenderer));
 		key.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 		GameObject tipsDoor = Hint("tipsDoor", room, 5, 0);

@@ -23,12 +23,6 @@ public abstract class GameTest
 		Engine.Run(0.1f);
 	}
 
-	protected static void Click(string path)
-	{
-		Scenes.Click(UI(path));
-		Engine.Run(0.25f);
-	}
-
 	protected static void Press(KeyCode key)
 	{
 		Input.PressKey(key);

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class MenuSaveTests : GameTest
 {
@@ -55,7 +56,7 @@ public class MenuSaveTests : GameTest
 		List<string> loaded = new List<string>();
 		SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
 		Click("icon_menu");
-		Scenes.Click(UI("UI_menu/button/exit"));
+		Click(UI("UI_menu/button/exit"));
 		Assert.Equal(1f, GameManager._blackMask.GetComponent<SpriteRenderer>().color.a);
 		Engine.Run(0.1f);
 		Assert.Equal(new[] { "load", "start" }, loaded);
@@ -73,7 +74,7 @@ public class MenuSaveTests : GameTest
 		Assert.False(confirm.GetChild(1).gameObject.activeSelf);
 		Assert.Equal(slot.position + new Vector3(0, -1.5f, 0), confirm.position);
 		Assert.Equal(slot.localPosition, UI("UI_save/choose").transform.localPosition);
-		Scenes.Click(confirm.gameObject);
+		Click(confirm.gameObject);
 		Assert.False(gm._saveOpen || gm._menuOpen);
 		Assert.Equal("已存档", UI("UI_popupMessage/Text").GetComponent<Text>().text);
 		Assert.Equal(new Vector2(3 * 40, 67), UI("UI_popupMessage/bg").GetComponent<RectTransform>().sizeDelta);
