@@ -38,6 +38,14 @@ public abstract class GameTest
 		Engine.Run(0.25f);
 	}
 
+	// An inactive object carrying T, for the test to set its fields before it is shown.
+	protected static T Make<T>(GameObject parent = null) where T : Component
+	{
+		GameObject go = Scenes.Add(typeof(T).Name, parent, 0, 0);
+		go.SetActive(false);
+		return go.AddComponent<T>();
+	}
+
 	// Through "load" to a room's door, the scene change over.
 	protected static void Enter(string scene, int door)
 	{
