@@ -21,6 +21,7 @@ public class BagTests : GameTest
 		gm._save_items[3] = 1;
 		gm._save_items[5] = 1;
 		gm._save_items[7] = 2;
+		GameManager._playerAnimator.SetInteger("int", 1);
 		GameManager._player.GetComponent<Rigidbody2D>().velocity = new Vector2(1, 0);
 		GameManager._player.GetComponent<PolyNavAgent>().SetDestination(new Vector2(9, 9));
 		Click("icon_bag");
@@ -31,6 +32,7 @@ public class BagTests : GameTest
 		Vector3 stopped = GameManager._player.transform.position;
 		Engine.Run(0.5f);
 		Assert.Equal(stopped, GameManager._player.transform.position);
+		Assert.Equal(0, GameManager._playerAnimator.GetInteger("int"));
 		Click("UI_bag/icon/1");
 		Assert.Equal("一根长绳子。", Detail());
 		Assert.True(UI("UI_bag/iconBG/1").activeSelf);

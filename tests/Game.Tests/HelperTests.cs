@@ -131,7 +131,11 @@ public class HelperTests : GameTest
 		Engine.Run(0.5f);
 		Press(KeyCode.Joystick1Button0);
 		Assert.False(chat.activeSelf);
-		Assert.Equal("", Chat("no row", 0.1f).text);
+		TextMesh none = Chat("no row", 1.1f);
+		Assert.Equal("", none.text);
+		Input.SetMouseButton(0, true);
+		Engine.Frame(1 / 60f);
+		Assert.False(none.transform.parent.parent.parent.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -247,6 +251,25 @@ public class HelperTests : GameTest
 		Assert.False(handle._object.activeSelf);
 		Press(KeyCode.Joystick1Button2);
 		Assert.True(handle._object.activeSelf && handle.GetComponent<SpriteRenderer>().enabled);
+	}
+
+	[Theory]
+	[InlineData("A", KeyCode.Joystick1Button0)]
+	[InlineData("B", KeyCode.Joystick1Button1)]
+	[InlineData("X", KeyCode.Joystick1Button2)]
+	[InlineData("Y", KeyCode.Joystick1Button3)]
+	[InlineData("LB", KeyCode.Joystick1Button4)]
+	[InlineData("RB", KeyCode.Joystick1Button5)]
+	public void EachGamepadButtonNameHasItsButton(string name, KeyCode key)
+	{
+		handle_showHide handle = Make<handle_showHide>();
+		handle._handleName = name;
+		handle._object = Add("shown", null, 0, 0);
+		handle._showOrHide = false;
+		handle.gameObject.SetActive(true);
+		Engine.Frame(1 / 60f);
+		Press(key);
+		Assert.False(handle._object.activeSelf);
 	}
 
 	[Fact]
