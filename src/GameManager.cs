@@ -113,10 +113,11 @@ public class GameManager : MonoBehaviour
 
 	public void _void_load(string _slot)
 	{
-		if (PlayerPrefs.GetString(_slot + "sceneName", "") != "")
+		string _sceneName = PlayerPrefs.GetString(_slot + "sceneName", "");
+		if (_sceneName != "")
 		{
 			_loadProgress(_slot);
-			_nextScene = PlayerPrefs.GetString(_slot + "sceneName", "");
+			_nextScene = _sceneName;
 			_doorNum = PlayerPrefs.GetInt(_slot + "doorNum", 0);
 			_UI_save.SetActive(false);
 			_UI_menu.SetActive(false);

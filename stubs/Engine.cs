@@ -51,7 +51,7 @@ namespace UnityEngine
 			_time += deltaTime;
 			Time.deltaTime = deltaTime;
 			SceneManager._loadPending();
-			foreach (MonoBehaviour m in _behaviours().Where(m => !m._started))
+			foreach (MonoBehaviour m in _behaviours())
 			{
 				if (m._on && !m._started)
 				{

@@ -177,9 +177,10 @@ public static class Scenes
 
 		GameObject useOnDoor = Add("useOnDoor", room, 0, 0, typeof(openBag), typeof(closeBag));
 		useOnDoor.SetActive(false);
-		useOnDoor.GetComponent<openBag>()._useItemsNum = 3;
-		useOnDoor.GetComponent<openBag>()._useItemsShowObject = Add("doorOpen", room, 5, 0, typeof(SpriteRenderer));
-		useOnDoor.GetComponent<openBag>()._useItemsShowObject.SetActive(false);
+		openBag open = useOnDoor.GetComponent<openBag>();
+		open._useItemsNum = 3;
+		open._useItemsShowObject = Add("doorOpen", room, 5, 0, typeof(SpriteRenderer));
+		open._useItemsShowObject.SetActive(false);
 		useOnDoor.GetComponent<closeBag>()._disClose = true;
 		tipsDoor.GetComponent<tips>()._showObject = useOnDoor;
 		room.SetActive(true);

@@ -125,15 +125,11 @@ public class BagTests : GameTest
 
 	static s17_puppet Puppet()
 	{
-		GameObject puppet = Add("puppet", null, 0, 0);
-		puppet.SetActive(false);
-		s17_puppet script = puppet.AddComponent<s17_puppet>();
-		script._move = Add("move", puppet, 0, 0);
-		script._collider = Add("collider", puppet, 0, 0);
-		script._changePuppetPosition = Add("moved", puppet, 0, 0);
-		script._move.SetActive(false);
-		script._changePuppetPosition.SetActive(false);
-		puppet.SetActive(true);
+		s17_puppet script = Make<s17_puppet>();
+		script._move = Hidden("move", script.gameObject);
+		script._collider = Add("collider", script.gameObject, 0, 0);
+		script._changePuppetPosition = Hidden("moved", script.gameObject);
+		script.gameObject.SetActive(true);
 		Engine.Frame(1 / 60f);
 		return script;
 	}

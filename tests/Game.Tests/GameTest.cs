@@ -38,12 +38,17 @@ public abstract class GameTest
 		Engine.Run(0.25f);
 	}
 
+	protected static GameObject Hidden(string name, GameObject parent = null)
+	{
+		GameObject go = Scenes.Add(name, parent, 0, 0);
+		go.SetActive(false);
+		return go;
+	}
+
 	// An inactive object carrying T, for the test to set its fields before it is shown.
 	protected static T Make<T>(GameObject parent = null) where T : Component
 	{
-		GameObject go = Scenes.Add(typeof(T).Name, parent, 0, 0);
-		go.SetActive(false);
-		return go.AddComponent<T>();
+		return Hidden(typeof(T).Name, parent).AddComponent<T>();
 	}
 
 	// Through "load" to a room's door, the scene change over.

@@ -18,8 +18,7 @@ public class HelperTests : GameTest
 	{
 		colliderForPlayerLoad trigger = Make<colliderForPlayerLoad>();
 		trigger.gameObject.AddComponent<BoxCollider2D>();
-		trigger._object1 = Add("prompt", null, 0, 0);
-		trigger._object1.SetActive(false);
+		trigger._object1 = Hidden("prompt");
 		trigger.gameObject.SetActive(true);
 		trigger.gameObject.SendMessage("OnTriggerEnter2D", player);
 		Assert.True(trigger._object1.activeSelf);
@@ -49,8 +48,7 @@ public class HelperTests : GameTest
 	{
 		colliderForPlayer trigger = Make<colliderForPlayer>();
 		trigger.gameObject.AddComponent<BoxCollider2D>();
-		trigger._object1 = Add("prompt", null, 0, 0);
-		trigger._object1.SetActive(false);
+		trigger._object1 = Hidden("prompt");
 		trigger._loadGm = true;
 		trigger._load = colliderForPlayer.option2.scene;
 		trigger._number = 30;
@@ -160,13 +158,6 @@ public class HelperTests : GameTest
 		Assert.True(pic.gameObject.activeSelf);
 		Engine.Run(0.2f);
 		Assert.False(pic.gameObject.activeSelf);
-	}
-
-	static GameObject Hidden(string name, GameObject parent = null)
-	{
-		GameObject go = Add(name, parent, 0, 0);
-		go.SetActive(false);
-		return go;
 	}
 
 	[Fact]

@@ -18,8 +18,7 @@ public class PuzzleTests : GameTest
 		s14_machineBig machine = Make<s14_machineBig>();
 		machine.gameObject.AddComponent<AudioSource>();
 		machine._knob = new int[6];
-		machine._successShowObject = Add("success", null, 0, 0);
-		machine._successShowObject.SetActive(false);
+		machine._successShowObject = Hidden("success");
 		Add("chooseArrow", machine.gameObject, 0, 0);
 		Add("close", machine.gameObject, 0, 0);
 		GameObject knobs = Add("knob", machine.gameObject, 0, 0);
@@ -162,9 +161,7 @@ public class PuzzleTests : GameTest
 	[Fact]
 	public void ARailSwitchStepsItsSavedStateOnEachEnable()
 	{
-		GameObject rail = Add("rail", Add("3", null, 0, 0), 0, 0);
-		rail.SetActive(false);
-		rail.AddComponent<sc10_rail>();
+		GameObject rail = Make<sc10_rail>(Add("3", null, 0, 0)).gameObject;
 		for (int i = 1; i <= 4; i++)
 		{
 			rail.SetActive(true);
