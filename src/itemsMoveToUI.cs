@@ -75,9 +75,10 @@ public class itemsMoveToUI : MonoBehaviour
                 _f *= 0.5f;
             }
 
-            // The speed is fixed at 150 units per second, updated every 0.1 s; the loop ends only
-            // if a step lands within 0.5 units.
-            Vector2 a = (GameManager._icon_bag.transform.position - _object.transform.position).normalized * 150f;
+            // The speed is 150 units per second, updated every 0.1 s, but never more than ten times
+            // the distance left, so a step ends at the icon instead of passing it.
+            Vector3 d = GameManager._icon_bag.transform.position - _object.transform.position;
+            Vector2 a = d.normalized * Mathf.Min(150f, d.magnitude * 10f);
 
             _object.GetComponent<Rigidbody2D>().velocity = new Vector2(a.x + _f, a.y);
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: vectors, rotations and colours.
+// Stand-in for the Unity engine: vectors, Mathf, rotations and colours.
 using System;
 
 namespace UnityEngine
@@ -33,6 +33,11 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
+	}
+
+	public static class Mathf
+	{
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 	}
 
 	/// <summary>

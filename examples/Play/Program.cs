@@ -27,6 +27,7 @@ public static class Program
 		Console.WriteLine("slot 0 holds scene " + PlayerPrefs.GetString("0sceneName") + ", door " + PlayerPrefs.GetInt("0doorNum"));
 
 		Scenes.Click("tipsKey");
+		Engine.Run(0.2f);
 		Console.WriteLine("key picked up: item 3 is " + gm._save_items[3] + ", door hint shows: " + (GameObject.Find("tipsDoor") != null));
 
 		Scenes.Click("tipsDoor");

@@ -161,9 +161,7 @@ public static class Scenes
 		Add("0", doors, -5, -1).SetActive(false);
 		Add("1", doors, 5, -1).SetActive(false);
 
-		// itemsMoveToUI ends its flight only when a 0.1 s step of 150 units a second lands within
-		// 0.5 of the bag icon: from 16.5 left of it on its row, the first step does.
-		GameObject key = Add("key", room, -8.5f, -4, typeof(SpriteRenderer));
+		GameObject key = Add("key", room, -6, 2, typeof(SpriteRenderer));
 		key.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 		GameObject tipsDoor = Hint("tipsDoor", room, 5, 0);
 		tipsDoor.SetActive(false);
@@ -173,7 +171,7 @@ public static class Scenes
 		move._object = key;
 		move._itemsNum = 3;
 		move._whenOverShowObject = tipsDoor;
-		Hint("tipsKey", room, -8.5f, -4).GetComponent<tips>()._showObject = getKey;
+		Hint("tipsKey", room, -6, 2).GetComponent<tips>()._showObject = getKey;
 
 		GameObject useOnDoor = Add("useOnDoor", room, 0, 0, typeof(openBag), typeof(closeBag));
 		useOnDoor.SetActive(false);

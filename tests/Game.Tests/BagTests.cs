@@ -113,7 +113,9 @@ public class BagTests : GameTest
 	public void APickedUpItemFliesToTheBagAndIsOwned()
 	{
 		GameObject key = GameObject.Find("key");
+		key.transform.position = new Vector3(-2, 1, 0);
 		Click("tipsKey");
+		Engine.Run(0.2f);
 		Assert.Equal("UI", key.GetComponent<SpriteRenderer>().sortingLayerName);
 		Assert.Equal(1, UI("UI_sound/getItems").GetComponent<AudioSource>().plays);
 		Assert.True(key.transform.localScale.x > 1);
