@@ -127,9 +127,10 @@ public class GameManager : MonoBehaviour
 
 	void _loadProgress(string _slot)
 	{
-		if (PlayerPrefs.GetString(_slot + "items", "") != "")
+		string _items = PlayerPrefs.GetString(_slot + "items", "");
+		if (_items != "")
 		{
-			_save_items = System.Array.ConvertAll(PlayerPrefs.GetString(_slot + "items", "").Split(','), int.Parse);
+			_save_items = System.Array.ConvertAll(_items.Split(','), int.Parse);
 			_save_scene = System.Array.ConvertAll(PlayerPrefs.GetString(_slot + "scene", "").Split(','), int.Parse);
 		}
 	}
