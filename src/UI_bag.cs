@@ -138,7 +138,7 @@ public class UI_bag : MonoBehaviour
 				_icons.gameObject.SetActive(false);
 			}
 			// Moving left from the left column of page 1 lands on the same row's right column on
-			// page 0.
+			// page 0; from another column the same cell of page 0 is chosen.
 			if (_3x3choose == 0)
 			{
 				_3x3(2);
@@ -150,6 +150,10 @@ public class UI_bag : MonoBehaviour
 			else if (_3x3choose == 6)
 			{
 				_3x3(8);
+			}
+			else
+			{
+				_3x3(_3x3choose);
 			}
 
 			for (int i = 0; i < 9; i++)

@@ -38,8 +38,8 @@ public class en_GmShowObject : MonoBehaviour
 
     void OnEnable()
     {
-        // Without a GameManager no check runs on enable, though the polling loop below still
-        // starts.
+        // Without a GameManager no check runs, on enable or in the polling loop below, though
+        // the loop still starts.
         if(GameManager._gameManager != null)
         {
             _v_show();
@@ -117,7 +117,10 @@ public class en_GmShowObject : MonoBehaviour
         {
             yield return new WaitForSeconds(_updateTime);
 
-            _v_show();
+            if(GameManager._gameManager != null)
+            {
+                _v_show();
+            }
         }
     }
 }

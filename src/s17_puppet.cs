@@ -20,13 +20,14 @@ public class s17_puppet : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Polls every 0.5 seconds until items 23 to 29 all hold 2 and slot 50 is still 0, then records
-	/// the event once.
+	/// Polls every 0.5 seconds until a GameManager exists, items 23 to 29 all hold 2 and slot 50 is
+	/// still 0, then records the event once.
 	/// </summary>
 	IEnumerator _IE(){
 		do {
 			yield return new WaitForSeconds (0.5f);
 		} while(
+			GameManager._gameManager == null ||
 			GameManager._gameManager.GetComponent<GameManager> ()._save_items [23] != 2 ||
 			GameManager._gameManager.GetComponent<GameManager> ()._save_items [24] != 2 ||
 			GameManager._gameManager.GetComponent<GameManager> ()._save_items [25] != 2 ||

@@ -29,7 +29,7 @@ public class showChat : MonoBehaviour
     void Start()
     {
         // The bubble is built only when a GameManager exists; otherwise _chatPrefab stays null and
-        // OnEnable skips positioning.
+        // OnEnable skips positioning and _showText the text.
         if(GameManager._gameManager != null)
         {
             _chatPrefab = Instantiate(Resources.Load<GameObject>("UI/chat"));
@@ -103,6 +103,11 @@ public class showChat : MonoBehaviour
     /// </summary>
     void _showText()
     {
+        if(_chatPrefab == null)
+        {
+            return;
+        }
+
         int _l = GameManager._gameManager.GetComponent<GameManager>()._language;
 
         string _string = "";
