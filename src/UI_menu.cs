@@ -12,6 +12,7 @@ public class UI_menu : MonoBehaviour
 	private bool _canHandle;
 	private GameObject _buttonChoose;
 	private GameObject _button;
+	private bool _saveWasOpen;
 
 	void OnEnable()
 	{
@@ -47,9 +48,9 @@ public class UI_menu : MonoBehaviour
 
 	void Update()
 	{
-		// Menu input stops while the save panel is open, so both panels do not react to the same
-		// key.
-		if (GameManager._gameManager.GetComponent<GameManager>()._saveOpen == false)
+		// Menu input stops while the save panel is open and in the frame it closes, so both panels
+		// do not react to the same key.
+		if (GameManager._gameManager.GetComponent<GameManager>()._saveOpen == false && _saveWasOpen == false)
 		{
 			if (Input.GetKeyDown(KeyCode.Joystick1Button1))
 			{
@@ -87,5 +88,10 @@ public class UI_menu : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	void LateUpdate()
+	{
+		_saveWasOpen = GameManager._gameManager.GetComponent<GameManager>()._saveOpen;
 	}
 }

@@ -43,8 +43,8 @@ namespace UnityEngine
 		internal static double _time;
 
 		/// <summary>
-		/// One frame: the pending scene load, Starts, physics, Updates, due Invokes and coroutines;
-		/// then the frame's key presses are cleared.
+		/// One frame: the pending scene load, Starts, physics, Updates, due Invokes and coroutines,
+		/// LateUpdates; then the frame's key presses are cleared.
 		/// </summary>
 		public static void Frame(float deltaTime)
 		{
@@ -86,6 +86,10 @@ namespace UnityEngine
 				}
 			}
 			_coroutines.RemoveAll(c => c._stopped || c._owner._destroyed);
+			foreach (MonoBehaviour m in _behaviours().Where(b => b._on && b._started && !b._destroyed))
+			{
+				m._message("LateUpdate");
+			}
 			Input._keys.Clear();
 		}
 
