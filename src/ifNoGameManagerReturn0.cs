@@ -2,16 +2,16 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class ifNoGameManagerReturn0 : MonoBehaviour {
-	GameObject _gameMamager;
+	GameObject _gameManager;
 	void Start () {
 		try{
-			_gameMamager = GameObject.Find("GameManager");
+			_gameManager = GameObject.Find("GameManager");
 		}catch{
 			print (1);
 			throw;
 		}
 
-		if (_gameMamager == null) {
+		if (_gameManager == null) {
 			// Without a GameManager object the scene cannot run, so the first scene is loaded
 			// instead.
 			SceneManager.LoadScene ("0");
