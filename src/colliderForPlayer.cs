@@ -40,32 +40,32 @@ public class colliderForPlayer : MonoBehaviour {
 	}
 
 	void _show(){
-		int _loadItems = 0;
+		int _loadValue = 0;
 		bool _setActive = true;
 		//判断读取条件
 		if (_loadGm) {
 			// Reads one slot of the chosen save array; _number must be a valid index for it.
 			if (_load.ToString () == "items") {
-				_loadItems = GameManager._gameManager.GetComponent<GameManager>()._save_items [_number];
+				_loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_items [_number];
 			}else if (_load.ToString () == "scene") {
-				_loadItems = GameManager._gameManager.GetComponent<GameManager>()._save_scene [_number];
+				_loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_scene [_number];
 			}
 			// Example: with equal and _value 2, a saved 2 shows the objects and any other value
 			// hides nothing but shows nothing.
 			if (_equalGreaterLess.ToString () == "equal") {
-				if (_loadItems == _value) {
+				if (_loadValue == _value) {
 					_setActive = true;
 				} else {
 					_setActive = false;
 				}
 			}else if (_equalGreaterLess.ToString () == "greater") {
-				if (_loadItems > _value) {
+				if (_loadValue > _value) {
 					_setActive = true;
 				} else {
 					_setActive = false;
 				}
 			}else if (_equalGreaterLess.ToString () == "less") {
-				if (_loadItems < _value) {
+				if (_loadValue < _value) {
 					_setActive = true;
 				} else {
 					_setActive = false;

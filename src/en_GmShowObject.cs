@@ -58,37 +58,37 @@ public class en_GmShowObject : MonoBehaviour
 
     void _v_show()
     {
-        int __num = 0;
+        int _loadValue = 0;
 
         bool _yn = false;
 
         if(_load.ToString() == "items")
         {
             // _number indexes the save array directly, so it must be within its length.
-            __num = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
+            _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
         }
         else if(_load.ToString() == "scene")
         {
-            __num = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
+            _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
         }
 
         if(_equalGreaterLess.ToString() == "equal")
         {
-            if(__num == _value)
+            if(_loadValue == _value)
             {
                 _yn = true;
             }
         }
         else if(_equalGreaterLess.ToString() == "greater")
         {
-            if (__num > _value)
+            if (_loadValue > _value)
             {
                 _yn = true;
             }
         }
         else if(_equalGreaterLess.ToString() == "less")
         {
-            if (__num < _value)
+            if (_loadValue < _value)
             {
                 _yn = true;
             }
