@@ -153,9 +153,9 @@ public class UI_Button : MonoBehaviour ,IPointerDownHandler
 
 					// Entry 4 of the system text table for the current language is the saved
 					// message.
-					string _a = GameManager._Text["system" + _language][4];
-					GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text = _a;
-					GameManager._UI_popupMessage.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(_a.Length * 40, 67);
+					string _message = GameManager._Text["system" + _language][4];
+					GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text = _message;
+					GameManager._UI_popupMessage.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(_message.Length * 40, 67);
 
 				}
 				else

@@ -216,10 +216,10 @@ public class UI_bag : MonoBehaviour
 				GameManager._UI_popupMessage.SetActive(false);
 				// Turned off and on so popupMessage's OnEnable restarts its timer.
 				GameManager._UI_popupMessage.SetActive(true);
-				string _a = GameManager._gameManager.GetComponent<GameManager>()._array_popup[Random.Range(0, 4)][1];
-				GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text = _a;
+				string _message = GameManager._gameManager.GetComponent<GameManager>()._array_popup[Random.Range(0, 4)][1];
+				GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text = _message;
 				// Box width grows 40 units per character; 5 characters give 200.
-				GameManager._UI_popupMessage.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(_a.Length * 40, 67);
+				GameManager._UI_popupMessage.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(_message.Length * 40, 67);
 			}
 			gameObject.SetActive(false);
 

@@ -54,7 +54,7 @@ public class itemsMoveToUI : MonoBehaviour
     {
         // A sideways push that halves on each step, 30 then 15, 7.5 and so on, curving the start
         // of the path.
-        float _f = 30;
+        float _push = 30;
 
         // Runs until the item is within 0.5 units of the bag icon, ignoring depth.
         while (((Vector2)GameManager._icon_bag.transform.position - (Vector2)_object.transform.position).magnitude > 0.5f)
@@ -70,17 +70,17 @@ public class itemsMoveToUI : MonoBehaviour
                 _object.transform.localScale *= 0.8f;
             }
 
-            if (_f > 0)
+            if (_push > 0)
             {
-                _f *= 0.5f;
+                _push *= 0.5f;
             }
 
             // The speed is 150 units per second, updated every 0.1 s, but never more than ten times
             // the distance left, so a step ends at the icon instead of passing it.
-            Vector3 d = GameManager._icon_bag.transform.position - _object.transform.position;
-            Vector2 a = d.normalized * Mathf.Min(150f, d.magnitude * 10f);
+            Vector3 _toIcon = GameManager._icon_bag.transform.position - _object.transform.position;
+            Vector2 _velocity = _toIcon.normalized * Mathf.Min(150f, _toIcon.magnitude * 10f);
 
-            _object.GetComponent<Rigidbody2D>().velocity = new Vector2(a.x + _f, a.y);
+            _object.GetComponent<Rigidbody2D>().velocity = new Vector2(_velocity.x + _push, _velocity.y);
         }
 
         _object.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);

@@ -17,19 +17,19 @@ public class popupMessage : MonoBehaviour {
     {
 		// Waits 0.1 s so the caller can set the text first.
 		yield return new WaitForSeconds(0.1f);
-		int CharacterTimes = 0;
+		int _charactersPerSecond = 0;
 		if (GameManager._gameManager.GetComponent<GameManager>()._language == 0)
 		{
-			CharacterTimes = 10;
+			_charactersPerSecond = 10;
 		}
 		else
 		{
-			CharacterTimes = 20;
+			_charactersPerSecond = 20;
 		}
 
 		// Language 0 reads 10 characters a second, others 20; 30 characters in language 0 stay up
 		// 3.5 s.
-		yield return new WaitForSeconds(_text.GetComponent<Text>().text.Length/ (float)CharacterTimes+0.5f);
+		yield return new WaitForSeconds(_text.GetComponent<Text>().text.Length/ (float)_charactersPerSecond+0.5f);
 		gameObject.SetActive(false);
     }
 	

@@ -108,7 +108,7 @@ public class showChat : MonoBehaviour
             return;
         }
 
-        int _l = GameManager._gameManager.GetComponent<GameManager>()._language;
+        int _language = GameManager._gameManager.GetComponent<GameManager>()._language;
 
         string _string = "";
         string _string2 = "";
@@ -117,7 +117,7 @@ public class showChat : MonoBehaviour
         string _string5 = "";
 
         // Language 0 breaks after every 15 characters, with no regard to words.
-        if (_l == 0)
+        if (_language == 0)
         {
             _1lineTextNum = 15;
 
@@ -169,7 +169,7 @@ public class showChat : MonoBehaviour
                 _textBg.GetComponent<SpriteRenderer>().size = new Vector2(4, 1.7f);
             }
         }
-        else if(_l == 1)
+        else if(_language == 1)
         {
             _1lineTextNum = 32;
 
