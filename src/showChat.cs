@@ -303,7 +303,7 @@ public class showChat : MonoBehaviour
                 _textBg.GetComponent<SpriteRenderer>().size = new Vector2(4, 1.7f);
             }
 
-            _textObject.GetComponent<TextMesh>().text = _string + _enter1 + _string2 + _enter2 + _string3 + _enter3 + _string4 + _enter4 + _string5; ;
+            _textObject.GetComponent<TextMesh>().text = _string + _enter1 + _string2 + _enter2 + _string3 + _enter3 + _string4 + _enter4 + _string5;
             
         }
     }

@@ -19,8 +19,6 @@ public class showPopupMessage : MonoBehaviour
         GameManager._UI_popupMessage.SetActive(true);
 
 
-        int _language = GameManager._gameManager.GetComponent<GameManager>()._language;
-
         for (int i = 0; i < GameManager._gameManager.GetComponent<GameManager>()._array_popup.Length; i++)
         {
             if (GameManager._gameManager.GetComponent<GameManager>()._array_popup[i][0] == _num)
