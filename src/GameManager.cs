@@ -22,6 +22,8 @@ public class GameManager : MonoBehaviour
 	/// The lines of each text table by name and language, e.g. "system1".
 	/// </summary>
 	public static Dictionary<string, string[]> _Text = new Dictionary<string, string[]>();
+	// The same lines split once into [key, text] rows.
+	static Dictionary<string, string[][]> _rows = new Dictionary<string, string[][]>();
 
 	// 0 Chinese, 1 English.
 	public int _language;
@@ -45,9 +47,9 @@ public class GameManager : MonoBehaviour
 	public List<GameObject> _tipsList = new List<GameObject>();
 
 	// Rows [key, text] of the current language.
-	public string[][] _array_items { get { return _rows("items"); } }
-	public string[][] _array_popup { get { return _rows("popup"); } }
-	public string[][] _array_chat { get { return _rows("chat"); } }
+	public string[][] _array_items { get { return _rows["items" + _language]; } }
+	public string[][] _array_popup { get { return _rows["popup" + _language]; } }
+	public string[][] _array_chat { get { return _rows["chat" + _language]; } }
 
 	void Awake()
 	{
@@ -67,6 +69,7 @@ public class GameManager : MonoBehaviour
 			for (int i = 0; i < 2; i++)
 			{
 				_Text[_table + i] = Resources.Load<TextAsset>("text/" + _table + i).text.TrimEnd().Split('\n');
+				_rows[_table + i] = System.Array.ConvertAll(_Text[_table + i], _line => _line.Split('\t'));
 			}
 		}
 		// Slot 0 holds the progress as the last room entry left it.
@@ -77,11 +80,6 @@ public class GameManager : MonoBehaviour
 	void Start()
 	{
 		SceneManager.LoadScene("start");
-	}
-
-	string[][] _rows(string _table)
-	{
-		return System.Array.ConvertAll(_Text[_table + _language], _line => _line.Split('\t'));
 	}
 
 	/// <summary>
